@@ -131,6 +131,7 @@ public class Game: MonoBehaviour{
         
         leadingAnimator.SetInteger("Random", Random.Range(0, 4));
         leadingBody.MovePosition(newPos);
+        SetBirdIsLow(true);
         LastBirdOver();
     }
 

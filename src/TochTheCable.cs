@@ -14,6 +14,7 @@ public class TochTheCable : MonoBehaviour {
 	void Start () {
         animator = GetComponent<Animator>();
 		lastPos = transform.position;
+		Game.instance.BirdsLocationsList().Add(gameObject);
 	}
 
 	void Update () {

@@ -45,6 +45,9 @@ public class TopCollider : MonoBehaviour {
         }else{
             // The ceiling pushes anything entering down by twice the lift step.
             other.transform.position += Vector3.down * Game.instance.upSpeed*2;
+            if(other.gameObject.tag == "bird" || other.gameObject.tag == "Fbird"){
+                Game.instance.SetBirdsTochedTopColider(true);
+            }
         }
         
 	}
