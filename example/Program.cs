@@ -20,10 +20,6 @@ class Program {
         while(!Host.quit && (line = Console.ReadLine()) != null){
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if(words.Length == 0) continue;
-            if(words[0] != "hold" && words[0] != "release" && words[0] != "esc"){
-                Console.WriteLine("type: hold N, release N or esc");
-                continue;
-            }
             int count = words.Length > 1 && int.TryParse(words[1], out int n) ? n : 1;
             for(int i = 0; i < count && !Host.quit; i++){
                 Host.mouseHeld = words[0] == "hold";
@@ -39,10 +35,9 @@ class Program {
         if(Host.scene == "Game" && Game.instance != null){
             Game game = Game.instance;
             Vector3 bird = game.LeadingBirdObject().transform.position;
-            screen += string.Format(" | bird ({0:0.00}, {1:0.00}) | flock {2} | timer \"{3}\" | tutorial started {4} | attackers {5} | poles {6}",
-                bird.x, bird.y, game.GetFlyingBirdsLocations().Count, game.TimeAlapsed.text,
-                game.TutorialCanvas.GetComponent<Animator>().GetBool("start"),
-                GameObject.FindGameObjectsWithTag("Attacker").Length, GameObject.FindGameObjectsWithTag("Pole").Length);
+            screen += $" | bird ({bird.x:0.00}, {bird.y:0.00}) | flock {game.GetFlyingBirdsLocations().Count} | timer \"{game.TimeAlapsed.text}\""
+                + $" | tutorial started {game.TutorialCanvas.GetComponent<Animator>().GetBool("start")}"
+                + $" | attackers {GameObject.FindGameObjectsWithTag("Attacker").Length} | poles {GameObject.FindGameObjectsWithTag("Pole").Length}";
         }
         if(Host.scene == "TotalScene"){
             screen += " | last \"" + lastTime.text + "\" | " + bestTime.text.Replace("\n", " ");

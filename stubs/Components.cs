@@ -38,7 +38,6 @@ public class Animator : Component {
     public void SetBool(string name, bool value){ bools[name] = value; }
     public bool GetBool(string name){ return bools.TryGetValue(name, out bool value) && value; }
     public void SetInteger(string name, int value){ ints[name] = value; }
-    public int GetInteger(string name){ return ints.TryGetValue(name, out int value) ? value : 0; }
 }
 
 // Orthographic only.

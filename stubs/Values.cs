@@ -62,8 +62,6 @@ public static class Mathf {
 
 public static class Random {
     static System.Random random = new System.Random();
-
-    public static void InitState(int seed){ random = new System.Random(seed); }
     public static int Range(int min, int max){ return random.Next(min, max); }
     public static float Range(float min, float max){ return min + (float)random.NextDouble() * (max - min); }
 }
