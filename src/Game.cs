@@ -205,9 +205,9 @@ public class Game: MonoBehaviour{
         if(index < FlyLocations.Count && index >=0){
              second = FlyLocations[index];
         }else if(index >= 0){
-             // An index past the end falls back to the last member and makes it LastBird, which
-             // happens when the removed bird was the tail.
-             second = FlyLocations[index -1];
+             // An index past the end falls back to the last member, or to the lead bird when none is
+             // left, and makes it LastBird, which happens when the removed bird was the tail.
+             second = index >= 1 ? FlyLocations[index -1] : LeadingBird;
             LastBird = second;
         }
             

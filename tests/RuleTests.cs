@@ -46,6 +46,17 @@ public class RuleTests : SceneTest {
     }
 
     [Fact]
+    public void KnockingOff_OnlyFlockBirdGoneTheLeadBirdGathersAgain(){
+        GameObject behind = Bird("Fbird", -6.5f), lead = NewGame();
+        Frames(1, hold: true);
+        Frames(2);
+        Assert.Equal(new[] { behind }, game.GetFlyingBirdsLocations());
+        Attacker(behind.transform.position);
+        Frames(1);
+        Assert.Equal(new[] { lead }, game.GetFlyingBirdsLocations());
+    }
+
+    [Fact]
     public void KnockingOff_LeadBirdFlyingAloneEndsTheRunAndCanNoLongerLift(){
         GameObject lead = NewGame();
         GameObject pole = Thing("Pole", 0, -3.8f, 0.3f, 3);
