@@ -220,17 +220,15 @@ public class Game: MonoBehaviour{
 
         
             
-        float timeSince =0;
-        Vector2 LastBirdPosition = new Vector2(first.transform.position.x ,first.transform.position.y );
+        Vector2 leaderPosition = new Vector2(first.transform.position.x ,first.transform.position.y );
 
-        // timeSince is only one frame's delta, so each call moves the bird a small random fraction
-        // (1.4 to 1.8 times deltaTime) of the way to its leader.
-        timeSince += Time.deltaTime;
+        // Each call moves the bird a small random fraction (1.4 to 1.8 times deltaTime) of the way
+        // to its leader.
         second.GetComponent<Rigidbody2D>().isKinematic = true;
-        second.transform.position = (Vector3) Vector2.Lerp(
+        second.transform.position = Vector2.Lerp(
             second.transform.position, 
-            new Vector2(LastBirdPosition.x ,LastBirdPosition.y), 
-            timeSince * Random.Range(1.4f, 1.8f) 
+            leaderPosition, 
+            Time.deltaTime * Random.Range(1.4f, 1.8f) 
             );
 
          if(second.transform.InverseTransformDirection(second.GetComponent<Rigidbody2D>().velocity) != -Vector3.up){

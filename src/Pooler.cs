@@ -19,7 +19,7 @@ public class Pooler : MonoBehaviour {
 
 		// New copies start inactive, so they count as free until activated.
 		for(int i = 0; i < pooledAmount; i++){
-			GameObject obj = (GameObject)Instantiate(pooledObject);
+			GameObject obj = Instantiate(pooledObject);
 			obj.SetActive(false);
 			pooledObjects.Add(obj);
 			if(stash != null){
@@ -39,7 +39,7 @@ public class Pooler : MonoBehaviour {
 		// When all copies are in use, a new one is added but returned active and not parented to
 		// the stash.
 		if(willGrow){
-			GameObject obj  = (GameObject) Instantiate(pooledObject);
+			GameObject obj  = Instantiate(pooledObject);
 			pooledObjects.Add(obj);
 			return obj;
 		}

@@ -32,7 +32,6 @@ public class UpdateScore : MonoBehaviour {
          seconds = tempTime2 % 60f;
 
          TimeAlapsed.text = string.Format("{0:00} : {1:00}",((int)minutes),((int)seconds));
-		 TimeAlapsed.text = TimeAlapsed.text;
 
 	}
 
