@@ -65,7 +65,7 @@ public class Game: MonoBehaviour{
     /// Eases the camera size toward NewZoom over about one second; elapsed is never reset here, so
     /// a second run only works after something sets it back to zero.
     /// </summary>
-    private IEnumerator Smoode(){
+    private IEnumerator SmoothZoom(){
         while(elapsed <= 1){
             Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, NewZoom ,elapsed);
             elapsed += Time.deltaTime / duration;
@@ -151,7 +151,7 @@ public class Game: MonoBehaviour{
             BirdStartFlying = false;
         }
 
-        GameObject locObj = null;
+        GameObject joinedBird = null;
     
         foreach(GameObject location in BirdsLocations){
 
@@ -164,7 +164,7 @@ public class Game: MonoBehaviour{
                         FlyLocations.Add(location);
 
                         for(int i = 0; i < FlyLocations.Count; i++){
-                            locObj = location;
+                            joinedBird = location;
                         }
 
                         LastBird = location;
@@ -180,8 +180,8 @@ public class Game: MonoBehaviour{
              
         }
 
-        if(locObj != null){
-            BirdsLocations.Remove(locObj);
+        if(joinedBird != null){
+            BirdsLocations.Remove(joinedBird);
         }
 
         for(int i = 0; i < FlyLocations.Count; i++){
@@ -269,12 +269,12 @@ public class Game: MonoBehaviour{
         birdsTochedTopColider = BirdColidingWithTop;
     }
 
-    public bool LeadingBirdResting(){
+    public bool CanLeadingBirdFly(){
         return LeadingBirdCanFly;
     }
 
-    public void LeadingBirdResting(bool BIrdState){
-        LeadingBirdCanFly = BIrdState;
+    public void SetLeadingBirdCanFly(bool canFly){
+        LeadingBirdCanFly = canFly;
     }
 
     public GameObject LeadingBirdObject(){
@@ -302,9 +302,9 @@ public class Game: MonoBehaviour{
             if(FlyLocations.Count == 1){
                 ApplicationModel.currentTime = TimeAlapsed.text;
                 Bird.transform.rotation = AttackingBird.transform.rotation;
-                GameObject[] pipe = GameObject.FindGameObjectsWithTag("Pole");
-                for(int i = 0; i < pipe.Length; i++){
-                    pipe[i].GetComponent<BoxCollider2D>().enabled = false;
+                GameObject[] poles = GameObject.FindGameObjectsWithTag("Pole");
+                for(int i = 0; i < poles.Length; i++){
+                    poles[i].GetComponent<BoxCollider2D>().enabled = false;
                  }
 
                 LastBirdLeft = true;
@@ -316,11 +316,11 @@ public class Game: MonoBehaviour{
         // Only a bird that moved horizontally during its last frame can be knocked off; the gap it
         // leaves is closed by pulling the next bird forward.
         if(Bird.GetComponent<TochTheCable>().xVelocity != 0){
-            int indexOfLastBirdObject = FlyLocations.IndexOf(Bird);
+            int indexOfHitBird = FlyLocations.IndexOf(Bird);
             Bird.transform.rotation = AttackingBird.transform.rotation;
              Bird.GetComponent<Rigidbody2D>().velocity = Vector2.left *2;
             FlyLocations.Remove(Bird);
-            StartCoroutine(JoinTheBirds(indexOfLastBirdObject));
+            StartCoroutine(JoinTheBirds(indexOfHitBird));
         }else{
             return;
         }

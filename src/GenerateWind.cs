@@ -9,8 +9,8 @@ using UnityEngine;
 public class GenerateWind : Pooler {
     Camera mainCamera;
     float BirdHeigth;
-    Transform PrefubAttackingBirdPosition;
-    bool bCanCreateParachuter = true;
+    Transform AttackingBirdPrefab;
+    bool canCreateAttackingBirds = true;
     float ScreenHeigth;
     public float TopOfscreen;
     int countBadZone;
@@ -28,11 +28,11 @@ public class GenerateWind : Pooler {
         mainCamera = Camera.main;
         dist = (transform.position - mainCamera.transform.position).z;
         stageHeight = 2f * mainCamera.orthographicSize;
-        bCanCreateParachuter =true;
+        canCreateAttackingBirds =true;
         rightBorder = mainCamera.ViewportToWorldPoint(new Vector3(1, 0, dist)).x;
         topBorder = mainCamera.ViewportToWorldPoint(new Vector3(0, 1, dist)).y;
 
-        StartCoroutine(SpawnDelay());
+        StartCoroutine(SpawnWaves());
     }
 
     void Update(){
@@ -41,10 +41,10 @@ public class GenerateWind : Pooler {
         rightBorder = mainCamera.ViewportToWorldPoint(new Vector3(1, 0, dist)).x;
         topBorder = mainCamera.ViewportToWorldPoint(new Vector3(0, 1, dist)).y;
     }
-    IEnumerator SpawnDelay()
+    IEnumerator SpawnWaves()
     {
-        PrefubAttackingBirdPosition = pooledObject.transform;
-        while (bCanCreateParachuter)
+        AttackingBirdPrefab = pooledObject.transform;
+        while (canCreateAttackingBirds)
         {
             for (int i = 0; i < birdNum; i++)
             {//create bird
@@ -65,7 +65,7 @@ public class GenerateWind : Pooler {
                 if(countBadZone >= 5){//If there is lot of bad zones create bird on center
                     GameObject AttackingBird = getPooledObject();
                     AttackingBird.transform.position = new Vector3(rightBorder, topBorder - (stageHeight/2));
-                    AttackingBird.transform.rotation = PrefubAttackingBirdPosition.rotation;
+                    AttackingBird.transform.rotation = AttackingBirdPrefab.rotation;
                     // Waits for the end of the frame before activating, so the bird appears
                     // already placed and turned.
                     yield return new WaitForEndOfFrame();
@@ -74,7 +74,7 @@ public class GenerateWind : Pooler {
                 }else{
                     GameObject AttackingBird = getPooledObject();
                     AttackingBird.transform.position = new Vector3(rightBorder, BirdHeigth);
-                    AttackingBird.transform.rotation = PrefubAttackingBirdPosition.rotation;
+                    AttackingBird.transform.rotation = AttackingBirdPrefab.rotation;
                     yield return new WaitForEndOfFrame();
                     AttackingBird.SetActive(true);
                    

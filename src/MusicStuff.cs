@@ -9,10 +9,10 @@ public class MusicStuff : MonoBehaviour {
 
 	void Start () {
         DontDestroyOnLoad(gameObject);
-        StartCoroutine(DoStuff());
+        StartCoroutine(LoadGameAfterDelay());
 	}
 
-    IEnumerator DoStuff(){
+    IEnumerator LoadGameAfterDelay(){
         yield return new WaitForSeconds(2f);
         Application.LoadLevel("Game");
     }

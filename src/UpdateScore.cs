@@ -18,18 +18,18 @@ public class UpdateScore : MonoBehaviour {
 		}
 
 
-		int tempTime = PlayerPrefs.GetInt("BestTime");
+		int bestScore = PlayerPrefs.GetInt("BestTime");
 		// Integer division happens before the float conversion, so minutes are already whole.
-		float minutes = tempTime / 60;
-         float seconds = tempTime % 60f;
+		float minutes = bestScore / 60;
+         float seconds = bestScore % 60f;
 
          bestTime.text = string.Format("{0:00} : {1:00}",((int)minutes),((int)seconds));
 		 bestTime.text = "Best time:\n" + bestTime.text;
 
 
-		 int tempTime2 = PlayerPrefs.GetInt("LastScore");
-		minutes = tempTime2 / 60;
-         seconds = tempTime2 % 60f;
+		 int lastScore = PlayerPrefs.GetInt("LastScore");
+		minutes = lastScore / 60;
+         seconds = lastScore % 60f;
 
          TimeAlapsed.text = string.Format("{0:00} : {1:00}",((int)minutes),((int)seconds));
 
