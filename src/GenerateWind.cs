@@ -48,9 +48,8 @@ public class GenerateWind : Pooler {
         {
             for (int i = 0; i < birdNum; i++)
             {//create bird
-                // The range spans the top five eighths of the view: with stageHeight 8, from 3
-                // below the top border down to... 5 units below it, i.e. between topBorder-5 and
-                // topBorder.
+                // The range spans the top five eighths of the view: with stageHeight 8, from 5 units
+                // below the top border up to it.
                 BirdHeigth = Random.Range(topBorder - (stageHeight/2 + stageHeight/8), topBorder);
                 // An exact float match is almost never true, so this counter nearly always rises
                 // and every fifth bird goes to the vertical centre.

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, in its order.
+// One test for each thing the game does, in the order of play.
 public class JobTests : SceneTest {
 
     [Fact]

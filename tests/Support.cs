@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Every test starts from an empty scene, no Game instance and no stored prefs, and lays out only what its job needs.
+// Every test starts from an empty scene, no Game instance and no stored prefs, and lays out only what it needs.
 public abstract class SceneTest {
     protected Game game;
 
